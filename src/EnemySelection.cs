@@ -95,4 +95,22 @@ public class EnemySelection : MonoBehaviour
 		ref_loading.enabled = false;
         ref_play.SetActive(true);
     }
+
+    /// <summary>
+    /// The Play button: pays the entry fee and starts the race.
+    /// </summary>
+    public void playClicked()
+    {
+        int fee = entryLevelsCash[Singleton<GameController>.Instance.SelectedLevel];
+        int TotalCoins = PlayerPrefs.GetInt("TotalCoins", 0);
+        if (TotalCoins < fee)
+        {
+            print("Not enough coins to play");
+            return;
+        }
+        Singleton<GameController>.Instance.soundController.PlayButtonClick();
+        PlayerPrefs.SetInt("TotalCoins", TotalCoins - fee);
+        Singleton<GameController>.Instance.Game_Cash = fee;
+        SceneManager.LoadScene("GamePlay");
+    }
 }
