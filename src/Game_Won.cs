@@ -47,6 +47,7 @@ public class Game_Won : MonoBehaviour {
 
 	public void LevelClear()
 	{
+		levelClearPanel.SetActive(true);
 	}
 
 	/// <summary>

@@ -11,6 +11,7 @@ public class leaderboard_implementation : MonoBehaviour {
 	static bool is_login = false;
 	static bool test_flag;
 	public string[] achievments;
+	public string leaderboard_id;
 	
 	void Awake ()
 	{
@@ -46,14 +47,17 @@ public class leaderboard_implementation : MonoBehaviour {
 	
 	public void submit_scores(int score)
 	{
+		Social.ReportScore(score, leaderboard_id, (bool success) => {});
 	}
 	
 	public void show_leads()
 	{
+		Social.ShowLeaderboardUI();
 	}
 	
 	public void show_ach()
 	{
+		Social.ShowAchievementsUI();
 	}
 	
 	public void unlock_ach(int no)
