@@ -20,6 +20,15 @@ public class MenuTests
 
     GameObject Marker(int level) => menu.levels.stagesArray[level - 1].transform.parent.GetChild(0).gameObject;
 
+    // Mission 1's levels screen, after the frame that starts it.
+    LevelSelectionUI OpenLevels()
+    {
+        menu.game.SelectedMission = 1;
+        menu.screens.setScreen(2);
+        Engine.Frame(0.05f);
+        return menu.levels;
+    }
+
     [Fact]
     public void Missions_screen_shows_coins_and_locks_and_opens_an_unlocked_mission()
     {
@@ -45,11 +54,8 @@ public class MenuTests
     [Fact]
     public void Levels_screen_refuses_a_locked_level_and_marks_the_chosen_one()
     {
-        menu.game.SelectedMission = 1;
         menu.game.setUnlockedLevels(2);
-        menu.screens.setScreen(2);
-        Engine.Frame(0.05f);
-        var levels = menu.levels;
+        var levels = OpenLevels();
         Assert.Equal(new[] { false, false, true }, levels.stagesArray.Take(3).Select(s => s.activeSelf));
         levels.LevelClicked(3);
         Assert.Equal(0, menu.game.SelectedLevel);
@@ -70,11 +76,8 @@ public class MenuTests
     [Fact]
     public void Levels_of_a_mission_below_the_unlocked_ones_are_all_open()
     {
-        menu.game.SelectedMission = 1;
         menu.game.setUnlockedMissions(2);
-        menu.screens.setScreen(2);
-        Engine.Frame(0.05f);
-        Assert.DoesNotContain(menu.levels.stagesArray, s => s.activeSelf);
+        Assert.DoesNotContain(OpenLevels().stagesArray, s => s.activeSelf);
     }
 
     [Fact]
