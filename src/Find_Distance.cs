@@ -47,6 +47,9 @@ public class Find_Distance : MonoBehaviour {
 
 	public GameObject Beaten_Player_With_Distance;
 
+	// Set once the race is won or lost, so that its end starts only once.
+	private bool Race_Decided;
+
 
 
 	void Start () {
@@ -133,7 +136,7 @@ public class Find_Distance : MonoBehaviour {
 		}
 
 		// Wins by elimination once no object tagged Enemy remains.
-		if( Level_Is > 5 && All_Bikers.Length <= 0 )
+		if( Level_Is > 5 && All_Bikers.Length <= 0 && !Race_Decided )
 		{
 			print ("all bikers are destroyed");
 
@@ -159,6 +162,7 @@ public class Find_Distance : MonoBehaviour {
 
 	public void Game_Won_Player()
 	{
+		Race_Decided = true;
 		
 		Player.SendMessage("PlayWinAnimation");
 		
@@ -171,6 +175,7 @@ public class Find_Distance : MonoBehaviour {
 
 	public void Game_Won_Player_By_Killing()
 	{ 
+		Race_Decided = true;
 		Player.SendMessage("PlayWinAnimation");
 		
 		Distance_Ticker_Label.text = "You Have Killed all your Opponents";
@@ -200,9 +205,12 @@ public class Find_Distance : MonoBehaviour {
 			Print_Distance.text = "" + ((int)Distance);
 			Print_Distance.color = Color.green;
 		}
-		// Falling more than To_Beat_player behind starts a 4 second delay before game over.
+		// Falling more than To_Beat_player behind starts a 4 second delay before game over, once.
 		if( Distance < -To_Beat_player )
 		{
+			if( Race_Decided ) return;
+			Race_Decided = true;
+
 			StartCoroutine( The_Game_Is_Over(4.0f));
 
 			Beaten_Player_With_Distance.SetActive(true);
@@ -225,9 +233,8 @@ public class Find_Distance : MonoBehaviour {
 				}
 			
 			} 
-			// Being ahead by more than Distance_To_Beat_Enim is a win. Nothing stops this or the
-			// loss branch from firing again on later frames.
-			if( Distance > Distance_To_Beat_Enim )
+			// Being ahead by more than Distance_To_Beat_Enim is a win.
+			if( Distance > Distance_To_Beat_Enim && !Race_Decided )
 			{
 				Game_Won_Player();
 			}

@@ -40,7 +40,10 @@ public class RaceTests
         Assert.Equal("You Have beat your Opponent 100.m", race.distance.Distance_Ticker_Label.text);
         Assert.Equal("Win", race.player.GetComponent<Animation>().playing);
         Assert.Equal(44, race.rival.Enim_Racing_Speed);
-        Engine.Frame(3.9f);
+        // The rival stops, so the lead stays: the results still come once, and pay once.
+        race.rival.Top_Speed = 0;
+        Engine.Frame(0.05f);
+        Engine.Frame(3.85f);
         Assert.False(race.won.Game_Won_Panel.activeSelf);
         Engine.Frame(0.2f);
         Assert.True(race.won.Game_Won_Panel.activeSelf);
@@ -55,11 +58,12 @@ public class RaceTests
         Begin(1);
         race.gui.Start_Race();
         Scene.RunUntil(() => race.distance.Beaten_Player_With_Distance.activeSelf);
-        Input.axes["Vertical"] = 1;
+        Input.axes["Vertical"] = 0.5f;
         Engine.Frame(3.9f);
         Assert.False(race.gui.Game_Over_Panel.activeSelf);
         Engine.Frame(0.2f);
         Assert.True(race.gui.Game_Over_Panel.activeSelf);
+        Engine.Frame(0.05f); // still behind after game over: the notice stays hidden
         Assert.False(race.distance.Beaten_Player_With_Distance.activeSelf);
         Assert.False(race.player.enabled);
         Assert.Equal(0, race.player.player_speed);
@@ -68,14 +72,19 @@ public class RaceTests
     [Fact]
     public void Above_level_5_the_lead_bike_counts_and_the_race_is_won_once_every_rival_is_gone()
     {
+        game.Game_Cash = 100;
         Begin(12);
         Assert.Equal(new[] { true, true, false }, new[] { race.handling.Bike_2, race.handling.Bike_3, race.handling.Bike_4 }.Select(b => b.activeSelf));
         Engine.Frame(0.05f);
         Assert.Equal("70", race.distance.Print_Distance.text);
         foreach (var bike in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(bike);
         race.gui.Start_Race();
-        Scene.RunUntil(() => race.won.Game_Won_Panel.activeSelf);
+        Scene.RunUntil(() => race.distance.Distance_Ticker.activeSelf);
         Assert.Equal("You Have Killed all your Opponents", race.distance.Distance_Ticker_Label.text);
+        Engine.Frame(0.05f); // a frame later, still no rival: the win pays once
+        Engine.Frame(4);
+        Assert.True(race.won.Game_Won_Panel.activeSelf);
+        Assert.Equal(200 + race.gui.final_cash, PlayerPrefs.GetInt("TotalCoins"));
     }
 
     [Fact]
