@@ -4,13 +4,13 @@ public class Enemy_Manager : MonoBehaviour {
 	
 	public GameObject _New__Enemy;
 
-	private float Temp_Time;
+	private float Last_Spawn_Time;
 
-	private float Next_Anim_Time = 3.0f;
+	private float Spawn_Interval = 3.0f;
 
 	void Start () {
 	
-		Temp_Time = Time.time;
+		Last_Spawn_Time = Time.time;
 
 		// Starts the scene frozen; time stays at zero until something else sets timeScale again.
 		Time.timeScale = 0;
@@ -32,11 +32,11 @@ public class Enemy_Manager : MonoBehaviour {
 		int x = Random.Range(0,20);
 
 		// With timeScale at zero Time.time does not advance, so no spawn happens while frozen.
-		if( Time.time > Temp_Time + Next_Anim_Time )
+		if( Time.time > Last_Spawn_Time + Spawn_Interval )
 		{
 			Instantiate( _New__Enemy , new Vector3( enim_position.x + x , enim_position.y , enim_position.z + 150 ), Quaternion.identity );
 
-			Temp_Time = Time.time;
+			Last_Spawn_Time = Time.time;
 		}
 	}
 
@@ -49,11 +49,11 @@ public class Enemy_Manager : MonoBehaviour {
 		
 		int x = Random.Range(0,20);
 		
-		if( Time.time > Temp_Time + Next_Anim_Time )
+		if( Time.time > Last_Spawn_Time + Spawn_Interval )
 		{
 			Instantiate( _New__Enemy , new Vector3( enim_position.x + x , enim_position.y , enim_position.z + 200 ), Quaternion.identity );
 			
-			Temp_Time = Time.time;
+			Last_Spawn_Time = Time.time;
 		}
 	}
 }
