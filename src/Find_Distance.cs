@@ -170,7 +170,7 @@ public class Find_Distance : MonoBehaviour {
 		
 		Distance_Ticker.SetActive(true);
 
-		StartCoroutine(_GO(4.0f)); 
+		StartCoroutine(Show_Game_Won(4.0f)); 
 	}
 
 	public void Game_Won_Player_By_Killing()
@@ -182,7 +182,7 @@ public class Find_Distance : MonoBehaviour {
 		
 		Distance_Ticker.SetActive(true);
 
-		StartCoroutine(_GO(4.0f)); 
+		StartCoroutine(Show_Game_Won(4.0f)); 
 	}
 
 	public void Death_Count()
@@ -198,9 +198,7 @@ public class Find_Distance : MonoBehaviour {
 		if( Distance < 0 )
 		{
 			Print_Distance.color = Color.red;
-			float d = Distance;
-			d *= -1;
-			Print_Distance.text = ""+((int)d);
+			Print_Distance.text = ""+((int)-Distance);
 		}else{
 			Print_Distance.text = "" + ((int)Distance);
 			Print_Distance.color = Color.green;
@@ -247,7 +245,7 @@ public class Find_Distance : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator _GO(float sec)
+	private IEnumerator Show_Game_Won(float sec)
 	{
 		// WaitForSeconds uses scaled time, so this never finishes while timeScale is zero.
 		yield return new WaitForSeconds(sec);
