@@ -82,7 +82,6 @@ public class EnemySelection : MonoBehaviour
         foreach (GameObject go in ref_particles)
         {
             go.SetActive(value);
-            go.SetActive(value);
         }
     }
 

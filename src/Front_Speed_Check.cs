@@ -13,7 +13,7 @@ public class Front_Speed_Check : MonoBehaviour {
 
 	void OnTriggerEnter( Collider hit )
 	{
-		if( hit.GetComponent<Collider>().tag == "Player" )
+		if( hit.tag == "Player" )
 		{
 			// Asks the parent chain to speed up when the player enters the front trigger. No
 			// receiver is required.

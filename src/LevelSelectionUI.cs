@@ -89,10 +89,10 @@ public class LevelSelectionUI : MonoBehaviour
         // Clear the marker on every level first, so only the chosen one stays highlighted.
         for (int k = 0; k < stagesArray.Length; k++)
         {
-            stagesArray[k].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+            stagesArray[k].transform.parent.GetChild(0).gameObject.SetActive(false);
         }
 
-        stagesArray[lvlNumb - 1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(true);
+        stagesArray[lvlNumb - 1].transform.parent.GetChild(0).gameObject.SetActive(true);
         RewardPanel.SetActive(true);
         // LevelsReward is indexed by level minus one and needs an entry for each selectable level.
         RewardText.text = "" + LevelsReward[lvlNumb - 1];
@@ -121,10 +121,10 @@ public class LevelSelectionUI : MonoBehaviour
         { }
         else
         {
-            stagesArray[Singleton<GameController>.Instance.SelectedLevel - 1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+            stagesArray[Singleton<GameController>.Instance.SelectedLevel - 1].transform.parent.GetChild(0).gameObject.SetActive(false);
             for (int j = 0; j < stagesArray.Length; j++)
             {
-                stagesArray[j].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+                stagesArray[j].transform.parent.GetChild(0).gameObject.SetActive(false);
             }
 
 

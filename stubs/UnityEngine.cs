@@ -70,7 +70,6 @@ public sealed class GameObject : Object
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
     public Transform transform { get; }
-    public GameObject gameObject => this;
 
     public GameObject(string name)
     {
